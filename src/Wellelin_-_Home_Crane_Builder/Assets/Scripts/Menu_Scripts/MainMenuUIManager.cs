@@ -126,6 +126,7 @@ public class MainMenuUIManager : MonoBehaviour {
 	}
 
 	public void PrivacyClick(){
+		GameObject.Find ("SoundManager").GetComponent <SoundManager>().playSound ();
 		GameObject.Find ("AdsInAppManager").GetComponent<AdsInappManager> ().ShowPrivacyPolicy ();
 	}
 }
