@@ -34,7 +34,8 @@ public static partial class Host {
 		case null:
 			return;
 		case "wait":
-			for (float t = 0; t < float.Parse (words [1], CultureInfo.InvariantCulture); t += FrameTime) {
+			float seconds = float.Parse (words [1], CultureInfo.InvariantCulture);
+			for (float t = 0; t < seconds; t += FrameTime) {
 				Application.Frame (FrameTime);
 			}
 			break;

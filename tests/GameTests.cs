@@ -50,6 +50,16 @@ public class GameTests {
 		Do ("wait 0.1");
 	}
 
+	// The end screens' Replay goes through the loading scene, their Main Menu to the menu.
+	static void ReplayAndMainMenuFrom (int scene) {
+		Load (scene);
+		Do ("replayClicked");
+		Assert.Equal (1, Application.loadedLevel);
+		Load (scene);
+		Do ("mainMenuClicked");
+		Assert.Equal (0, Application.loadedLevel);
+	}
+
 	static void StartLevel1 () {
 		Do ("PlayPressed", "SelectLevelNextButtonPressed", "wait 0.1");
 	}
@@ -278,12 +288,7 @@ public class GameTests {
 		Load (3);
 		Do ("nextMissionClicked");
 		Assert.Equal (15, PlayerPrefs.GetInt ("levelSelected"));
-		Load (3);
-		Do ("replayClicked");
-		Assert.Equal (1, Application.loadedLevel);
-		Load (3);
-		Do ("mainMenuClicked");
-		Assert.Equal (0, Application.loadedLevel);
+		ReplayAndMainMenuFrom (3);
 	}
 
 	[Fact]
@@ -293,11 +298,7 @@ public class GameTests {
 		Load (4);
 		Do ("moreAppsClicked");
 		Logged ("MusicManager plays Song1", "CrossPromotion: showCPInterstatial", "AdsInappManager: showInterstitialAd", "AdsInappManager: showMoreApps");
-		Do ("replayClicked");
-		Assert.Equal (1, Application.loadedLevel);
-		Load (4);
-		Do ("mainMenuClicked");
-		Assert.Equal (0, Application.loadedLevel);
+		ReplayAndMainMenuFrom (4);
 	}
 
 	[Fact]
