@@ -13,7 +13,7 @@ public class MainGameUIManager : MonoBehaviour {
 	public GameObject tutorialImage;
 	private bool gameStarted;
 	private GameObject crane;
-	int i = 1;
+	int cameraView = 1;
 
 	// Use this for initialization
 	void Start () {
@@ -81,20 +81,20 @@ public class MainGameUIManager : MonoBehaviour {
 
 	public void CameraButtonClicked() {
 		
-		if (i == 1) {
-			i = 2;
+		if (cameraView == 1) {
+			cameraView = 2;
 			mainCamera.gameObject.SetActive (false);
 			farCameraLeft.gameObject.SetActive (true);
-		} else if (i == 2) {	
-			i = 3;
+		} else if (cameraView == 2) {	
+			cameraView = 3;
 			farCameraLeft.gameObject.SetActive (false);
 			farCameraRight.gameObject.SetActive (true);
-		} else if (i == 3) {
-			i = 4;
+		} else if (cameraView == 3) {
+			cameraView = 4;
 			farCameraRight.gameObject.SetActive (false);
 			hookCamera.gameObject.SetActive (true);
-		} else if (i == 4) {
-			i = 1;
+		} else if (cameraView == 4) {
+			cameraView = 1;
 			hookCamera.gameObject.SetActive (false);
 			mainCamera.gameObject.SetActive (true);
 		}
