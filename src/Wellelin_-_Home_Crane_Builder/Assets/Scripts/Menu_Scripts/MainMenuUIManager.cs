@@ -6,7 +6,7 @@ public class MainMenuUIManager : MonoBehaviour {
 	public GameObject selectLevel;
 	public Image levelImage;
 	public Sprite[] levelSprites;
-	private int levelCount;
+	private int levelIndex;
 	public GameObject levelNextArrow;
 	public GameObject levelPreviousArrow;
 	public Text levelNumber;
@@ -16,7 +16,7 @@ public class MainMenuUIManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		mainMenu.gameObject.SetActive (true);
-		levelTime.text = "TIME: " + PlayerPrefs.GetFloat ("level" + (levelCount + 1) + "Time") + " seconds";
+		levelTime.text = "TIME: " + PlayerPrefs.GetFloat ("level" + (levelIndex + 1) + "Time") + " seconds";
 
 		// Cross Promotion
 		GameObject.Find ("CrossPromotion").GetComponent <CrossPromotion>().showCPIcon();
@@ -28,21 +28,21 @@ public class MainMenuUIManager : MonoBehaviour {
 			GameObject.Find ("PopupManager").GetComponent <PopUpManager>().displayApplicationQuitPopup();
 		}
 
-		if (PlayerPrefs.GetInt ("level" + (levelCount + 1) + "Locked") == 0) {
+		if (PlayerPrefs.GetInt ("level" + (levelIndex + 1) + "Locked") == 0) {
 			lockStatus.text = string.Empty;
 		}
 
-		if (levelCount == 0) {
+		if (levelIndex == 0) {
 			levelPreviousArrow.gameObject.SetActive (false);
 			levelNextArrow.gameObject.SetActive (true);
 		}
 
-		if (levelCount > 0 && levelCount < 14) {
+		if (levelIndex > 0 && levelIndex < 14) {
 			levelPreviousArrow.gameObject.SetActive (true);
 			levelNextArrow.gameObject.SetActive (true);
 		}
 
-		if (levelCount == 14) {
+		if (levelIndex == 14) {
 			levelPreviousArrow.gameObject.SetActive (true);
 			levelNextArrow.gameObject.SetActive (false);
 		}
@@ -75,12 +75,12 @@ public class MainMenuUIManager : MonoBehaviour {
 
 	public void SelectLevelNextArrowPressed() {
 		GameObject.Find ("SoundManager").GetComponent <SoundManager>().playSound ();
-		levelCount++;
-		levelImage.sprite = levelSprites [levelCount];
-		levelNumber.text = "LEVEL: " + (levelCount + 1);
-		levelTime.text = "TIME: " + PlayerPrefs.GetFloat ("level" + (levelCount + 1) + "Time") + " seconds";
+		levelIndex++;
+		levelImage.sprite = levelSprites [levelIndex];
+		levelNumber.text = "LEVEL: " + (levelIndex + 1);
+		levelTime.text = "TIME: " + PlayerPrefs.GetFloat ("level" + (levelIndex + 1) + "Time") + " seconds";
 
-		if (PlayerPrefs.GetInt ("level" + (levelCount + 1) + "Locked") == 1) {
+		if (PlayerPrefs.GetInt ("level" + (levelIndex + 1) + "Locked") == 1) {
 			lockStatus.text = "LOCKED";
 		} else {
 			lockStatus.text = string.Empty;
@@ -89,12 +89,12 @@ public class MainMenuUIManager : MonoBehaviour {
 
 	public void SelectLevelPreviousArrowPressed() {
 		GameObject.Find ("SoundManager").GetComponent <SoundManager>().playSound ();
-		levelCount--;
-		levelImage.sprite = levelSprites [levelCount];
-		levelNumber.text = "LEVEL: " + (levelCount + 1);
-		levelTime.text = "TIME: " + PlayerPrefs.GetFloat ("level" + (levelCount + 1) + "Time") + " seconds";
+		levelIndex--;
+		levelImage.sprite = levelSprites [levelIndex];
+		levelNumber.text = "LEVEL: " + (levelIndex + 1);
+		levelTime.text = "TIME: " + PlayerPrefs.GetFloat ("level" + (levelIndex + 1) + "Time") + " seconds";
 
-		if (PlayerPrefs.GetInt ("level" + (levelCount + 1) + "Locked") == 1) {
+		if (PlayerPrefs.GetInt ("level" + (levelIndex + 1) + "Locked") == 1) {
 			lockStatus.text = "LOCKED";
 		} else {
 			lockStatus.text = string.Empty;
@@ -114,11 +114,11 @@ public class MainMenuUIManager : MonoBehaviour {
 		GameObject.Find ("SoundManager").GetComponent <SoundManager>().playSound ();
 		GameObject.Find ("SoundManager").GetComponent <SoundManager>().playSound ();
 
-		if (PlayerPrefs.GetInt ("level" + (levelCount + 1) + "Locked") == 0) {
-			PlayerPrefs.SetInt ("levelSelected", (levelCount + 1));
+		if (PlayerPrefs.GetInt ("level" + (levelIndex + 1) + "Locked") == 0) {
+			PlayerPrefs.SetInt ("levelSelected", (levelIndex + 1));
 			PlayerPrefs.Save ();
 			Application.LoadLevel (1);
-		} else if (PlayerPrefs.GetInt ("level" + (levelCount + 1) + "Locked") == 1) {
+		} else if (PlayerPrefs.GetInt ("level" + (levelIndex + 1) + "Locked") == 1) {
 			GameObject.Find ("PopupManager").GetComponent <PopUpManager>().DisplayPopUp ();
 			GameObject.Find ("PopupManager").GetComponent <PopUpManager>().popUpHeadingText.text = "Sorry";
 			GameObject.Find ("PopupManager").GetComponent <PopUpManager>().popUpMessageText.text = "Unlock this level by playing the previous levels first";
