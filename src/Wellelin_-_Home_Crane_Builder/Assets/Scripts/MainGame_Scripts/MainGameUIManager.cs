@@ -26,8 +26,7 @@ public class MainGameUIManager : MonoBehaviour {
 		// Set Timer
 		string minutes = Mathf.Abs (Mathf.Floor (PlayerPrefs.GetFloat ("level" + PlayerPrefs.GetInt("levelSelected") + "Time") / 60)).ToString ("00");
 		string seconds = Mathf.Abs (Mathf.Floor (PlayerPrefs.GetFloat ("level" + PlayerPrefs.GetInt("levelSelected") + "Time") % 60)).ToString ("00");
-		string timerString = minutes + ":" + seconds;
-		timeRemaining.text = timerString;
+		timeRemaining.text = minutes + ":" + seconds;
 		timer = PlayerPrefs.GetFloat ("level" + PlayerPrefs.GetInt("levelSelected") + "Time");
 
 		// Disable Crane Control
@@ -45,8 +44,7 @@ public class MainGameUIManager : MonoBehaviour {
 
 			string minutes = Mathf.Abs (Mathf.Floor (timer / 60)).ToString ("00");
 			string seconds = Mathf.Abs (Mathf.Floor (timer % 60)).ToString ("00");
-			string timerString = minutes + ":" + seconds;
-			timeRemaining.text = timerString;
+			timeRemaining.text = minutes + ":" + seconds;
 
 			if (timer < 0) {
 				// Level Failed
