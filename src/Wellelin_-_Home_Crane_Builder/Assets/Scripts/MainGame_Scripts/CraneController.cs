@@ -99,8 +99,7 @@ public class CraneController : MonoBehaviour {
 	public void ReleaseObject(){
 		GameObject releaseObj = craneHook.transform.GetChild (0).gameObject;
 		releaseObj.AddComponent <Rigidbody>();
-		Rigidbody rb = releaseObj.GetComponent<Rigidbody> ();
-		rb.mass = 10;
+		releaseObj.GetComponent<Rigidbody> ().mass = 10;
 		releaseObj.transform.parent = null;
 	}
 }
