@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The game's jobs (../shared/jobs.md), played through the host as a player would. The engine is static,
+// The game played through the host as a player would. The engine is static,
 // so the tests stay in this one class, which xunit runs one test at a time, each from empty prefs and a fresh launch.
 public class GameTests {
 	const string Click = "SoundManager plays Click";
